@@ -32,10 +32,9 @@ public class BonusProtection : MonoBehaviour
     public void Apparition()
     {
         timer = timeTimer;
-        // Random.Range with ints excludes the upper bound, so this draws 0..uneChanceSur-2; with
-        // the default 5 a flower appears on a draw of 0 out of four values. uneChanceSur must be
-        // at least 2.
-        int random = Random.Range(0, uneChanceSur-1);
+        // Random.Range with ints excludes the upper bound, so this draws 0..uneChanceSur-1; with
+        // the default 5 a flower appears on a draw of 0 out of five values.
+        int random = Random.Range(0, uneChanceSur);
         Debug.Log(random);
         if (random == 0)
         {
@@ -99,8 +98,8 @@ public class BonusProtection : MonoBehaviour
             {
                 if (poussin.name == "Toon Chick")
                 {
-                    // Textures are appended and never cleared, so a second Powa before EndPowa
-                    // adds a second set and later indices point at the first set.
+                    // Textures are appended and cleared by EndPowa, so a second Powa before EndPowa
+                    // adds a second set and EndPowa still restores the first set.
                     texturePoussin.Add(poussin.GetComponent<Renderer>().material.mainTexture);
                     poussin.GetComponent<Renderer>().material = lePouvoirDesFleurs;
                 }
@@ -130,6 +129,7 @@ public class BonusProtection : MonoBehaviour
             
         }
 
+        texturePoussin.Clear();
         timerActive = false;
         // Resets the countdown so the next Powa lasts a full timeTimer seconds.
         timer = timeTimer;
