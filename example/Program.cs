@@ -1,7 +1,6 @@
 // Plays the game from typed commands, one a line, and prints what a player would see.
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 
 Scene scene = new Scene();
@@ -53,11 +52,10 @@ void Montre()
     Transform poule = scene.poule.transform;
     string ecran = ((State)Array.FindIndex(machine.ecrans, e => e.activeSelf)).ToString();
     double cap = Math.Round(Math.Atan2(poule.forward.x, poule.forward.z) * 180 / Math.PI);
-    string poussins = string.Join(" ", scene.nid.transform.Cast<Transform>().Select(p => p.gameObject.activeSelf ? p.GetChild(0).GetComponent<Renderer>().material.mainTexture?.name ?? "none" : "-"));
     Console.WriteLine(ecran + " | level " + machine.level + " vie " + machine.vie + " monstretue " + machine.monstretue
         + " | monstres " + scene.game.scoremonstre.text + " oeufs " + scene.poule.scoreoeuf.text + " eclair " + scene.poule.eclair.text
         + " | poule " + poule.position + " cap " + cap + (poule.GetComponent<Animator>().GetBool("Run") ? " run" : " still")
-        + " | fleur " + (scene.nid.timerActive ? "on" : "off") + " | poussins " + poussins);
+        + " | fleur " + (scene.nid.timerActive ? "on" : "off") + " | poussins " + string.Join(" ", scene.Poussins()));
     foreach (MonstreB monstre in UnityEngine.Object.FindObjectsOfType<MonstreB>())
     {
         Console.WriteLine("  " + monstre.gameObject.tag + " " + monstre.transform.position);

@@ -1,5 +1,6 @@
 // Does the engine's part: builds in code the objects that the game's scene would hold and wires
 // their public fields as the scene would. Textures and materials are blank placeholders.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -62,6 +63,12 @@ public class Scene
         game.nest = nid.gameObject;
         game.poussin = nid;
         game.scoremonstre = Objet("scoremonstre", ecran, new Vector3()).AddComponent<Text>();
+    }
+
+    // Each chick's texture name, "-" for a hidden chick.
+    public string[] Poussins()
+    {
+        return nid.transform.Cast<Transform>().Select(p => p.gameObject.activeSelf ? p.GetChild(0).GetComponent<Renderer>().material.mainTexture?.name ?? "none" : "-").ToArray();
     }
 
     private static GameObject Objet(string name, Transform parent, Vector3 position)

@@ -34,11 +34,6 @@ public class GameTests
         return scene.machine.ecrans.Where(e => e.activeSelf).Select(e => e.name).ToArray();
     }
 
-    private static string[] Poussins(Scene scene)
-    {
-        return scene.nid.transform.Cast<Transform>().Select(p => p.gameObject.activeSelf ? p.GetChild(0).GetComponent<Renderer>().material.mainTexture.name : "-").ToArray();
-    }
-
     [Fact]
     public void ButtonsSwitchScreens()
     {
@@ -152,11 +147,11 @@ public class GameTests
         Scene scene = Partie(1);
         Frames(600);
         Assert.Equal(2, scene.machine.vie);
-        Assert.Equal("-", Poussins(scene)[2]);
+        Assert.Equal("-", scene.Poussins()[2]);
         Frames(700);
         Assert.Equal(new[] { "LOSE" }, Ecrans(scene));
         Assert.Empty(Monstres());
-        Assert.DoesNotContain("-", Poussins(scene));
+        Assert.DoesNotContain("-", scene.Poussins());
     }
 
     [Fact]
@@ -175,7 +170,7 @@ public class GameTests
     {
         Scene scene = Partie(2);
         scene.nid.uneChanceSur = 1;
-        string[] couleurs = Poussins(scene);
+        string[] couleurs = scene.Poussins();
         scene.poule.transform.position = new Vector3(0, 0, 0);
         Frames(450);
         Vector3 fleur = UnityEngine.Object.FindObjectsOfType<pickFlower>().Single(f => f.transform.position.y < 1).transform.position;
@@ -183,25 +178,25 @@ public class GameTests
         scene.poule.transform.position = new Vector3(fleur.x, 0, fleur.z);
         Frames(1);
         Assert.True(scene.nid.timerActive);
-        Assert.All(Poussins(scene), p => Assert.Equal("fleur", p));
+        Assert.All(scene.Poussins(), p => Assert.Equal("fleur", p));
         Frames(250);
         Assert.Equal(3, scene.machine.vie);
         Assert.Equal(2, scene.machine.monstretue);
         Frames(100);
         Assert.False(scene.nid.timerActive);
-        Assert.Equal(couleurs, Poussins(scene));
+        Assert.Equal(couleurs, scene.Poussins());
     }
 
     [Fact]
     public void EachPoussinTakesAnyOfItsColoursWhenItTurnsOn()
     {
         Scene scene = Partie(1);
-        string[] vues = Poussins(scene);
+        string[] vues = scene.Poussins();
         for (int i = 0; i < 10; i++)
         {
             scene.machine.SetEcran((int)State.MENU);
             scene.machine.SetLevel(1);
-            vues = vues.Concat(Poussins(scene)).ToArray();
+            vues = vues.Concat(scene.Poussins()).ToArray();
         }
         Assert.Equal(new[] { "blanc", "brun", "jaune" }, vues.Distinct().OrderBy(c => c));
     }
@@ -231,16 +226,16 @@ public class GameTests
     {
         Scene scene = Partie(1);
         Frames(1);
-        string[] avant = Poussins(scene);
+        string[] avant = scene.Poussins();
         scene.nid.Powa();
         Frames(1);
-        Assert.Equal(avant, Poussins(scene));
+        Assert.Equal(avant, scene.Poussins());
         scene.machine.SetEcran((int)State.MENU);
         scene.machine.SetLevel(1);
-        string[] nouvelles = Poussins(scene);
+        string[] nouvelles = scene.Poussins();
         Assert.NotEqual(avant, nouvelles);
         scene.nid.Powa();
         Frames(400);
-        Assert.Equal(nouvelles, Poussins(scene));
+        Assert.Equal(nouvelles, scene.Poussins());
     }
 }
