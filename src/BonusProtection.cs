@@ -31,7 +31,11 @@ public class BonusProtection : MonoBehaviour
 
     public void Apparition()
     {
-        timer = timeTimer;
+        // Kills during the protection leave its countdown running.
+        if (timerActive == false)
+        {
+            timer = timeTimer;
+        }
         // Random.Range with ints excludes the upper bound, so this draws 0..uneChanceSur-1; with
         // the default 5 a flower appears on a draw of 0 out of five values.
         int random = Random.Range(0, uneChanceSur);

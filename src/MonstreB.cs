@@ -48,7 +48,12 @@ public class MonstreB : MonoBehaviour
 
                     GetPoussin = true;
 
-                    Destroy(GetComponentInParent<Transform>().gameObject);
+                    // The monster that takes the last life stays for its next frame, which
+                    // switches to LOSE below.
+                    if (StateMachine.instance.vie > 0)
+                    {
+                        Destroy(GetComponentInParent<Transform>().gameObject);
+                    }
                     StateMachine.instance.monstretue += 1;
                 }
             else

@@ -109,6 +109,7 @@ public class MoveChicken : MonoBehaviour
         {
             //particule
             
+            other.gameObject.tag = "Untagged";
             flower.Apparition();
             GameObject particuleobject = Instantiate(particuleprefab, other.gameObject.transform.position, other.gameObject.transform.rotation);
             

@@ -103,6 +103,7 @@ public class GameTests
         Frames(1);
         Assert.Equal("4/5", scene.poule.scoreoeuf.text);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<Egg>());
+        Input.Click(0);
         Frames(12);
         Assert.Empty(Monstres());
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Egg>());
@@ -113,7 +114,7 @@ public class GameTests
             Frames(1);
         }
         Assert.Equal("0/5", scene.poule.scoreoeuf.text);
-        Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<Egg>().Length);
+        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Egg>().Length);
         Frames(50);
         Assert.Equal("1/5", scene.poule.scoreoeuf.text);
     }
@@ -152,6 +153,10 @@ public class GameTests
         Assert.Equal(new[] { "LOSE" }, Ecrans(scene));
         Assert.Empty(Monstres());
         Assert.DoesNotContain("-", scene.Poussins());
+        scene.machine.SetLevel(1);
+        scene.machine.vie = 1;
+        Frames(580);
+        Assert.Equal(new[] { "LOSE" }, Ecrans(scene));
     }
 
     [Fact]
