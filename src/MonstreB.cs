@@ -24,7 +24,6 @@ public class MonstreB : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int c = nest.transform.childCount;
         if (StateMachine.instance.vie > 0)
         {
             animator.SetBool("Walk Forward", true);
