@@ -164,19 +164,19 @@ public class StateGame : MonoBehaviour
                 // type 1 is monstreBprefab and any other value is monstreRprefab.
                 if (type == 1)
                 {
-                    MonstreB monW1 = Instantiate(monstreBprefab, point1.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreBprefab, point1.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
                 else
                 {
-                    MonstreB monW1 = Instantiate(monstreRprefab, point1.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreRprefab, point1.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                     
                 }
             }
@@ -185,19 +185,19 @@ public class StateGame : MonoBehaviour
             {
                 if (type == 1)
                 {
-                    MonstreB monW1 = Instantiate(monstreBprefab, point2.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreBprefab, point2.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
                 else
                 {
-                    MonstreB monW1 = Instantiate(monstreRprefab, point2.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreRprefab, point2.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
             }
 
@@ -205,19 +205,19 @@ public class StateGame : MonoBehaviour
             {
                 if (type == 1)
                 {
-                    MonstreB monW1 = Instantiate(monstreBprefab, point3.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreBprefab, point3.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
                 else
                 {
-                    MonstreB monW1 = Instantiate(monstreRprefab, point3.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreRprefab, point3.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
             }
 
@@ -225,19 +225,19 @@ public class StateGame : MonoBehaviour
             {
                 if (type == 1)
                 {
-                    MonstreB monW1 = Instantiate(monstreBprefab, point4.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreBprefab, point4.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
                 else
                 {
-                    MonstreB monW1 = Instantiate(monstreRprefab, point4.transform.position, transform.rotation,
+                    MonstreB monstre = Instantiate(monstreRprefab, point4.transform.position, transform.rotation,
                         parentMonstres.transform);
-                    monW1.nest = nest;
-                    monW1.poule = poule;
-                    monW1.poussin = poussin;
+                    monstre.nest = nest;
+                    monstre.poule = poule;
+                    monstre.poussin = poussin;
                 }
             }
         }
